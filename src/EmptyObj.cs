@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class EmptyObj : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	/// <summary>
+	/// Hides this object on the first particle hit. The log line needs the colliding object to have
+	/// a parent.
+	/// </summary>
+	void OnParticleCollision(GameObject oBj) {
+		gameObject.SetActive(false);
+		FindNearestParticle ();
+			print("Partcl "+oBj.transform.parent.gameObject.name);
+			print ("--------------------------------------------Colided-------------");
+	}
+	void FindNearestParticle () {
+
+	
+	}
+
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
