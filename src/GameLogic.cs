@@ -163,7 +163,7 @@ public class GameLogic : MonoBehaviour
 
     public bool IsMoving;
     public string[] GoodWords = new string[]
-    { "Wonderfull", " GreatJob", "Awesome", "YoureVerySmart"};
+    { "Wonderfull", "GreatJob", "Awesome", "YoureVerySmart"};
 
     public float NormalScale = 1.5f;
     public int LevelGame = 1;
@@ -400,6 +400,11 @@ public class GameLogic : MonoBehaviour
         
         PointerFinger.transform.parent = Hint.transform;
 
+        foreach (Apple apple in apples)
+        {
+            apple.Init();
+        }
+
 
         if (LevelGame == 6)
             {
@@ -432,7 +437,7 @@ public class GameLogic : MonoBehaviour
             for (int i = 0; i < poolSize; i++)
             {
                 BalloonsPool.Add(
-                    CreateGameObject(BalloonPrefabs[UnityEngine.Random.Range(0, BalloonPrefabs.Length - 1)], true, Vector3.down * 8).transform
+                    CreateGameObject(BalloonPrefabs[UnityEngine.Random.Range(0, BalloonPrefabs.Length)], true, Vector3.down * 8).transform
                 );
 
 

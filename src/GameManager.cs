@@ -100,6 +100,8 @@ public class GameManager : MonoBehaviour
         gLayout = new SceneReference(null, null, null, null);
 
         ManagerGoogle.Instance.Init();
+        BillingManager.Instance.MapSKU();
+        BillingManager.Instance.Init();
     }
 
 	private void PrepareLayouts()

@@ -153,3 +153,16 @@ public class MenuController : MonoBehaviour
 		MoveMenuTrain(0.6f);
 	}
 }
+
+public delegate void Callback();
+
+/// <summary>
+/// Which property a menu transition animates.
+/// </summary>
+public enum TRANSITION_TYPE
+{
+	POSITION,
+	ROTATION,
+	COLOR,
+	SCALE
+}
