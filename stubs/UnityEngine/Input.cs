@@ -1,0 +1,51 @@
+// Stand-in for Unity's Input, fed by the host, with Touch, TouchPhase and KeyCode.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public enum KeyCode { None, Escape }
+
+	public struct Touch
+	{
+		public TouchPhase phase;
+		public Vector2 position;
+	}
+
+	public static class Input
+	{
+		public static Vector3 mousePosition;
+		static bool held, was, next;
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
+
+		public static int touchCount { get { return 0; } }
+
+		public static Touch GetTouch(int index) { return default(Touch); }
+
+		public static bool GetMouseButton(int button) { return button == 0 && held; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && held && !was; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && was; }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+
+		public static void SetMouseButton(bool held) { next = held; }
+		public static void PressKey(KeyCode key) { pressed.Add(key); }
+
+		internal static void Next()
+		{
+			was = held;
+			held = next;
+			keys.Clear();
+			keys.UnionWith(pressed);
+			pressed.Clear();
+		}
+
+		internal static void Clear()
+		{
+			held = was = next = false;
+			keys.Clear();
+			pressed.Clear();
+			mousePosition = Vector3.zero;
+		}
+	}
+}
