@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Places its object at a screen edge or the centre, plus the offsets; z is kept.
+/// </summary>
+public class Alignment : MonoBehaviour
+{
+	public enum Anchor
+	{
+		Center,
+		Left,
+		Right,
+		Top,
+		Bottom
+	}
+
+	public Anchor anchor;
+	public float xOffset;
+	public float yOffset;
+
+	public void SetAlignment()
+	{
+		Vector3 pos = transform.position;
+		float x = (GetScreen.left + GetScreen.right) / 2;
+		float y = (GetScreen.top + GetScreen.bottom) / 2;
+
+		switch (anchor)
+		{
+			case Anchor.Left:
+				x = GetScreen.left;
+				break;
+			case Anchor.Right:
+				x = GetScreen.right;
+				break;
+			case Anchor.Top:
+				y = GetScreen.top;
+				break;
+			case Anchor.Bottom:
+				y = GetScreen.bottom;
+				break;
+		}
+
+		pos.x = x + xOffset;
+		pos.y = y + yOffset;
+		transform.position = pos;
+	}
+}
