@@ -255,6 +255,7 @@ public class GameLogic : MonoBehaviour
                 // The popped balloon is already inactive here, so the list holds at least its
                 // index. The iterator persists between pops to cycle through free slots.
                 GetInactiveBalloons(ref InactiveBalloons);
+                iterator %= InactiveBalloons.Count;
                 // The int Range excludes its maximum, so a value of 4 spawns 1 to 3 balloons.
                 int number = UnityEngine.Random.Range(1, howMuchToSpawn[spawnIndex]);
                 for (int i = 0; i < number; i++)

@@ -42,6 +42,8 @@ public class LangManager : MonoBehaviour
 	public void Init()
 	{
 		LangMenu.SetActive(true);
+		Moving = true;
+		Moving1 = true;
 		LangIcon.Clear();
 		MovingLang.Clear();
 		GameLogic.Instance.SettingsTable.transform.position = new Vector3(0f,6.72f,3.44f);
