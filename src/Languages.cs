@@ -18,23 +18,16 @@ public class Languages : MonoBehaviour
 
 	public void Init()
 	{
-		CurrentLanguage = Parse(PlayerPrefs.GetString("Language", ""), GameLogic.Language.English);
+		CurrentLanguage = (GameLogic.Language)Enum.Parse(typeof(GameLogic.Language), PlayerPrefs.GetString("Language", "English"));
 	}
 
 	/// <summary>
-	/// Language icons are named after GameLogic.Language values; an unknown name changes nothing.
+	/// Language icons are named after GameLogic.Language values.
 	/// </summary>
 	public void SetLanguageByName(string name)
 	{
-		CurrentLanguage = Parse(name, CurrentLanguage);
+		CurrentLanguage = (GameLogic.Language)Enum.Parse(typeof(GameLogic.Language), name);
 		PlayerPrefs.SetString("Language", CurrentLanguage.ToString());
 		print("Language = " + CurrentLanguage);
-	}
-
-	private GameLogic.Language Parse(string name, GameLogic.Language fallback)
-	{
-		if (Enum.IsDefined(typeof(GameLogic.Language), name))
-			return (GameLogic.Language)Enum.Parse(typeof(GameLogic.Language), name);
-		return fallback;
 	}
 }

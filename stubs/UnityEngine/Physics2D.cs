@@ -146,7 +146,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public bool isKinematic;
-		public float gravityScale = 1f, drag, angularVelocity, mass = 1f;
+		public float gravityScale = 1f, drag, angularVelocity;
 		public Vector2 velocity, centerOfMass;
 	}
 
