@@ -1,7 +1,6 @@
 // The start: builds the game's scene in code and drives its frames, as the Unity player would.
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -77,11 +76,6 @@ public static partial class Host
 				text != null ? " \"" + text + "\"" : "", Shown(g) ? "" : " (hidden)"));
 		}
 		return list.ToString();
-	}
-
-	public static GameObject Find(string name)
-	{
-		return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 	}
 
 	static bool Shown(GameObject g)

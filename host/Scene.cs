@@ -172,7 +172,7 @@ public static partial class Host
 		{
 			Scale(g, 0);
 		}
-		Pic("TeachMath", menu, 6.5f, -1.5f, 0, S("TeachMath", 1.5f, 1.5f), true).AddComponent<AddTeachWords>();
+		Pic("AddTeachWords", menu, 6.5f, -1.5f, 0, S("AddTeachWords", 1.5f, 1.5f), true).AddComponent<AddTeachWords>();
 		gl.SettingsTable = Go("SettingsTable", menu, 0, 6.72f, 3.44f);
 		Pic("SettingsPanel", gl.SettingsTable, 0, 0, 0.1f, S("SettingsPanel", 9, 3.5f));
 		mc.Music = Btn(B.Music, gl.SettingsTable, -3, 0, -0.1f);

@@ -8,10 +8,7 @@ public class Alignment : MonoBehaviour
 	public enum Anchor
 	{
 		Center,
-		Left,
-		Right,
-		Top,
-		Bottom
+		Left
 	}
 
 	public Anchor anchor;
@@ -28,15 +25,6 @@ public class Alignment : MonoBehaviour
 		{
 			case Anchor.Left:
 				x = GetScreen.left;
-				break;
-			case Anchor.Right:
-				x = GetScreen.right;
-				break;
-			case Anchor.Top:
-				y = GetScreen.top;
-				break;
-			case Anchor.Bottom:
-				y = GetScreen.bottom;
 				break;
 		}
 

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's audio. Music obeys the music switch (PlayerPrefs "Music"); streams always play.
+/// Plays the game's audio. Music always plays, muted while the music switch (PlayerPrefs "Music") is off;
+/// streams are never muted.
 /// </summary>
 public static class AudioController
 {
@@ -46,8 +47,8 @@ public static class AudioController
 		source.loop = loop;
 		if (!musics.Contains(source))
 			musics.Add(source);
-		if (musicOn)
-			source.Play();
+		source.mute = !musicOn;
+		source.Play();
 	}
 
 	public static void PlayStream(AudioSource source, AudioClip clip, bool loop)
@@ -56,6 +57,7 @@ public static class AudioController
 		source.loop = loop;
 		if (!streams.Contains(source))
 			streams.Add(source);
+		source.mute = false;
 		source.Play();
 	}
 
@@ -83,7 +85,7 @@ public static class AudioController
 		{
 			if (pause)
 				source.Pause();
-			else if (musicOn)
+			else
 				source.UnPause();
 		}
 	}
@@ -107,10 +109,7 @@ public static class AudioController
 		PlayerPrefs.SetInt("Music", on ? 1 : 0);
 		foreach (AudioSource source in musics)
 		{
-			if (on)
-				source.Play();
-			else
-				source.Stop();
+			source.mute = !on;
 		}
 	}
 	#endregion

@@ -54,6 +54,7 @@ public static class GTransitions
 		t.fromCurrent = fromCurrent;
 		t.start = start;
 		t.complete = complete;
+		transitions.RemoveAll(old => old.obj == obj && old.type == type);
 		transitions.Add(t);
 	}
 

@@ -373,6 +373,7 @@ public class GameLogic : MonoBehaviour
         ShowExtraButtons(true);
         EnableFadePause(false);
         ShootingEnable = true;
+        FingerEnabled = true;
         Languages.Instance.Init();
         
         LanguageAudio.Instance.Init();

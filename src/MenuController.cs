@@ -59,6 +59,7 @@ public class MenuController : MonoBehaviour
 
 		GameLogic.Instance.SettingsTable.transform.position = new Vector3(0f,6.72f,3.44f);
 		GameLogic.Instance.IsSettingsOnScreen = false;
+		GameLogic.Instance.FadeMask.SetActive(false);
 		GameLogic.Instance.WinnerAnim.enabled = false;
 		GameLogic.Instance.Winner.SetActive(false);
 		AudioController.PlayMusic(GameLogic.Instance.MainCameraSource,GameLogic.Instance.Menusound,true);

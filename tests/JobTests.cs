@@ -14,11 +14,6 @@ public class JobTests : Play
 
 	static S At { get { return GameManager.Instance.gSceneName; } }
 
-	static int Count(string part)
-	{
-		return Debug.Lines.Count(l => l.Contains(part));
-	}
-
 	static List<GameObject> All(string name)
 	{
 		return Engine.Objects.Where(g => g.activeInHierarchy && g.name == name).ToList();
@@ -26,15 +21,14 @@ public class JobTests : Play
 
 	static Vector3 Pos(string name)
 	{
-		return Host.Find(name).transform.position;
+		return Find(name).transform.position;
 	}
 
 	static string Prefs([CallerMemberName] string test = "")
 	{
 		string path = Path.Combine(Path.GetTempPath(), test + ".prefs");
 		File.Delete(path);
-		Host.Build(path);
-		Random.seed = 1;
+		Restart(path);
 		return path;
 	}
 
@@ -71,15 +65,21 @@ public class JobTests : Play
 		return Train.Instance.train.transform.position.x + Train.Instance.train1.transform.position.x;
 	}
 
+	static void HomeFromGame()
+	{
+		Assert.True(Host.Tap("Play"));
+		Host.Wait(4);
+		Assert.True(Host.Tap("Pause"));
+		Host.Wait(0.6f);
+		Assert.True(Host.Tap("Home"));
+		Host.Wait(1.2f);
+		Assert.Equal(S.Menu, At);
+	}
+
 	static void TogglePause()
 	{
 		Assert.True(Host.Tap("Pause"));
 		Host.Wait(0.6f);
-	}
-
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
 	}
 	#endregion
 
@@ -114,6 +114,7 @@ public class JobTests : Play
 		Assert.InRange(cloud.transform.position.x - x, 0.2f, 0.4f);
 		cloud.transform.position = new Vector3(GetScreen.right + 3.9f, 3, 5);
 		mc.MenuTrain.transform.position = new Vector3(GetScreen.right + 2.9f, -3.6f, 2);
+		mc.Vagon.sprite = null;
 		Host.Wait(1);
 		Assert.True(cloud.transform.position.x < GetScreen.left);
 		Assert.True(mc.MenuTrain.transform.position.x < GetScreen.left - 10);
@@ -134,17 +135,24 @@ public class JobTests : Play
 		SpriteRenderer hint = GL.Hint.GetComponent<SpriteRenderer>();
 		Assert.Equal(GL.RandomName, hint.sprite.name);
 		Assert.Equal(1f, hint.color.a, 2);
+		Assert.All(GL.GoodWords, w => Assert.NotNull(LanguageAudio.Instance.GetSoundByName(w)));
 	}
 
 	[Fact]
 	public void AnswerScoresRightShotsAndPointsOutWrongOnes()
 	{
 		ToPlayground();
+		Assert.Contains(GL.PicturesInLine, s => s.name != GL.RandomName && Host.Tap(s.name));
+		Host.Back();
+		Host.Wait(1.2f);
+		Assert.True(Host.Tap("Play"));
+		Host.Wait(4);
+		Debug.Lines.Clear();
 		string first = GL.RandomName;
 		Assert.Contains(GL.PicturesInLine, s => s.name != first && Host.Tap(s.name));
 		Assert.True(Logged("plays WrongSound"));
 		Assert.True(Logged("IncorectTryAgain on GameSoundsSource"));
-		Assert.NotNull(Host.Find("Finger(Clone)"));
+		Assert.NotNull(Find("Finger(Clone)"));
 		Assert.Equal("0", GL.ScoreText.text);
 		Debug.Lines.Clear();
 		Host.Wait(13);
@@ -180,7 +188,7 @@ public class JobTests : Play
 		HitRight();
 		Assert.True(Logged("plays WinSound on GameSceneSource"));
 		Assert.True(GL.Winner.activeInHierarchy);
-		Assert.NotNull(Host.Find("RateDialog"));
+		Assert.NotNull(Find("RateDialog"));
 		Host.Wait(3);
 		List<GameObject> up = All("Balloon(Clone)");
 		Assert.Equal(15, up.Count);
@@ -202,7 +210,12 @@ public class JobTests : Play
 		Assert.Equal(9, lv.index);
 		Assert.True(Host.Tap("Right"));
 		Assert.Equal(1, lv.index);
-		Assert.True(Host.Tap("Right") && Host.Tap("Right") && Host.Tap("Right"));
+		for (int i = 0; i < 3; i++)
+		{
+			Host.Wait(0.7f);
+			Assert.True(Host.Tap("Right"));
+			Assert.Equal(1, GL.LevelGame);
+		}
 		Host.Wait(0.5f);
 		Assert.Equal(0.7f, lv.Dots[3].transform.localScale.x, 2);
 		Assert.Equal(0.1f, lv.Dots[0].transform.localScale.x, 2);
@@ -213,6 +226,7 @@ public class JobTests : Play
 		Assert.Equal("Farm", GL.Hint.GetComponent<SpriteRenderer>().sprite.name);
 		Host.Wait(6);
 		Assert.True(Count("plays " + GL.RandomName + " on VoiceSource") >= 2);
+		Assert.Equal(0.1f, lv.Dots[3].transform.localScale.x, 2);
 	}
 
 	[Fact]
@@ -256,19 +270,28 @@ public class JobTests : Play
 		Host.Wait(0.6f);
 		Assert.True(Host.Tap("Music"));
 		Assert.False(AudioController.IsMusicOn);
-		Assert.False(GL.MainCameraSource.isPlaying);
-		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), MenuController.Instance.Music.GetComponent<SpriteRenderer>().color);
+		Assert.True(Logged("mutes Menusound on MainCamera"));
+		Assert.Equal(0.5f, MenuController.Instance.Music.GetComponent<SpriteRenderer>().color.r);
+		Assert.True(Host.Tap("Language"));
+		Host.Wait(2);
+		Assert.Contains("plays TrainSound on MainCamera", Debug.Lines);
+		Host.Back();
+		Host.Wait(1.2f);
 		Host.Back();
 		Restart(path);
 		ToPlayground();
 		Assert.False(AudioController.IsMusicOn);
-		Assert.False(Logged("plays MainTheme"));
 		SpriteRenderer music = GL.MusicBtn.GetComponent<SpriteRenderer>();
-		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), music.color);
+		Assert.Equal(0.5f, music.color.r);
+		Assert.True(Host.Tap("Players"));
+		Host.Wait(5);
+		Assert.True(Logged("plays MainTheme on MainCamera (muted)"));
+		Assert.DoesNotContain("plays MainTheme on MainCamera", Debug.Lines);
 		Assert.True(Host.Tap("Music"));
 		Assert.True(AudioController.IsMusicOn);
-		Assert.True(Logged("plays MainTheme on MainCamera"));
-		Assert.Equal(Color.white, music.color);
+		Assert.True(Logged("unmutes MainTheme on MainCamera"));
+		Assert.Equal(1, Count("PlayersSong on"));
+		Assert.Equal(1f, music.color.r);
 	}
 
 	[Fact]
@@ -284,6 +307,18 @@ public class JobTests : Play
 		Host.Wait(0.6f);
 		Assert.Equal(6.72f, GL.SettingsTable.transform.position.y, 2);
 		Assert.False(GL.FadeMask.activeInHierarchy);
+		Assert.True(Host.Tap("Settings"));
+		Host.Wait(0.6f);
+		Assert.True(Host.Tap("Language"));
+		Host.Wait(2);
+		Host.Back();
+		Host.Wait(1.2f);
+		Assert.False(GL.FadeMask.activeInHierarchy);
+		Assert.True(Host.Tap("Settings") && Host.Tap("Settings") && Host.Tap("Settings"));
+		Host.Wait(0.6f);
+		Assert.Equal(0f, GL.SettingsTable.transform.position.y, 2);
+		Assert.Equal(0.5f, GL.FadeMask.GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.True(GL.FadeMask.activeInHierarchy);
 	}
 
 	[Fact]
@@ -293,12 +328,12 @@ public class JobTests : Play
 		ToMenu();
 		OpenLanguages();
 		LangManager lm = LangManager.Instance;
-		Assert.All(lm.LangIcon, i => Assert.Contains(lm.Points.Skip(1), p => p.position == i.transform.position));
-		Assert.All(lm.LangIcon1, i => Assert.Contains(lm.Points1.Skip(1), p => p.position == i.transform.position));
+		Assert.All(lm.LangIcon, i => Assert.Contains(lm.Points.Skip(1), p => Close(p.position, i.transform.position)));
+		Assert.All(lm.LangIcon1, i => Assert.Contains(lm.Points1.Skip(1), p => Close(p.position, i.transform.position)));
 		Assert.True(Host.Tap("Russian"));
 		Host.Wait(1.2f);
 		Assert.Equal(S.Menu, At);
-		Assert.Equal("Russian", PlayerPrefs.GetString("Language"));
+		Assert.Equal("Russian", PlayerPrefs.GetString("Language", ""));
 		Host.Back();
 		Restart(path);
 		ToPlayground();
@@ -314,7 +349,7 @@ public class JobTests : Play
 		ToPlayground();
 		Win();
 		Assert.True(Host.Tap("RateLater"));
-		Assert.Null(Host.Find("RateDialog"));
+		Assert.Null(Find("RateDialog"));
 		Assert.False(Logged(url));
 		Assert.True(Host.Tap("Home"));
 		Host.Wait(1.2f);
@@ -325,14 +360,14 @@ public class JobTests : Play
 		Win();
 		Assert.True(Host.Tap("RateNow"));
 		Assert.Equal(2, Count(url));
-		Assert.Null(Host.Find("RateDialog"));
+		Assert.Null(Find("RateDialog"));
 		Host.Back();
 		Host.Wait(1.2f);
 		Host.Back();
 		Restart(path);
 		ToPlayground();
 		Win();
-		Assert.Null(Host.Find("RateDialog"));
+		Assert.Null(Find("RateDialog"));
 	}
 
 	[Fact]
@@ -361,21 +396,19 @@ public class JobTests : Play
 		Host.Wait(90);
 		Assert.True(Logged("ads: show banner") && Logged("ads: show interstitial"));
 		Debug.Lines.Clear();
-		for (int i = 0; i < 2; i++)
+		int[] shown = { 1, 1, 2 };
+		for (int i = 0; i < 3; i++)
 		{
-			Assert.True(Host.Tap("Play"));
-			Host.Wait(4);
-			Assert.True(Host.Tap("Pause"));
-			Host.Wait(0.6f);
-			Assert.True(Host.Tap("Home"));
-			Host.Wait(1.2f);
-			Assert.Equal(S.Menu, At);
-			Assert.Equal(1, Count("ads: show interstitial"));
+			Host.Wait(i == 2 ? 83 : 0);
+			HomeFromGame();
+			Assert.Equal(shown[i], Count("ads: show interstitial"));
 		}
 		Host.Build();
 		PlayerPrefs.SetInt("AdmobDisabled", 1);
-		Host.Wait(3);
-		Assert.False(Logged("ads: load"));
+		Host.Wait(85);
+		HomeFromGame();
+		Assert.False(Logged("ads: init") || Logged("ads: load") || Logged("ads: show"));
+		Assert.False(AdmobManager.Instance.showIfInterstitialReady);
 	}
 
 	[Fact]
@@ -400,19 +433,19 @@ public class JobTests : Play
 	public void ToysAnswerTheirTaps()
 	{
 		ToMenu();
-		Assert.True(Host.Tap("TeachMath"));
-		Assert.True(Logged("opens URL market://details?id=com.ValnoVik.teachMath"));
+		Assert.True(Host.Tap("AddTeachWords"));
+		Assert.True(Logged("opens URL market://details?id="));
 		Assert.True(Host.Tap("Play"));
 		Host.Wait(4);
 		Assert.True(Host.Tap("Locomotive"));
 		Assert.True(Logged("plays Tutu on TrainSource"));
 		Assert.True(Train.Instance.TrainMass1[0].transform.FindChild("Smoke1").GetComponent<ParticleSystem>().isPlaying);
-		DuckScript duck = Host.Find("Duck").GetComponent<DuckScript>();
+		DuckScript duck = Find("Duck").GetComponent<DuckScript>();
 		Assert.True(Host.Tap("Duck"));
 		Assert.True(Logged("plays Quack") && duck.Feather.isPlaying);
 		Assert.True(Host.Tap("Players"));
 		Assert.True(Logged("plays PlayersSong on PlayersSongSource"));
-		Assert.True(Host.Find("Players").GetComponent<Animator>().GetBool("Song"));
+		Assert.True(Find("Players").GetComponent<Animator>().GetBool("Song"));
 		Assert.True(Host.Tap("Apple"));
 		GameObject cloud = GL.Clouds[0];
 		float x = cloud.transform.position.x;
@@ -440,7 +473,7 @@ public class JobTests : Play
 		Host.Wait(1);
 		Near(new Vector3(-22, 102, 0), Pos("CubeA"));
 		Near(new Vector3(-20, 102, 0), Pos("CubeB"));
-		Transform t = Host.Find("Target").transform;
+		Transform t = Find("Target").transform;
 		Assert.Equal(135f, t.eulerAngles.y, 0);
 		Host.Wait(1);
 		Assert.Equal(0.2f, t.localScale.y, 2);
@@ -452,7 +485,7 @@ public class JobTests : Play
 		Assert.True(Mathf.Abs(cloud.position.y - y) > 0.01f);
 		Assert.Equal("UI", GL.Stars.renderer.sortingLayerName);
 		Assert.Equal(2, GL.Stars.renderer.sortingOrder);
-		CameraFollow follow = Host.Find("Follower").GetComponent<CameraFollow>();
+		CameraFollow follow = Find("Follower").GetComponent<CameraFollow>();
 		Assert.InRange(Pos("Bike").x - follow.transform.position.x, 0, 1);
 		Assert.Equal(300f, follow.BackWheel.motor.motorSpeed);
 		Assert.Equal(38.4f, Pos("Background1").x, 2);

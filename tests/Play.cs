@@ -9,7 +9,6 @@ public abstract class Play
 {
 	protected Play()
 	{
-		Debug.Echo = false;
 		Host.Build();
 		Random.seed = 1;
 	}
@@ -17,6 +16,26 @@ public abstract class Play
 	protected static bool Logged(string part)
 	{
 		return Debug.Lines.Any(l => l.Contains(part));
+	}
+
+	protected static int Count(string part)
+	{
+		return Debug.Lines.Count(l => l.Contains(part));
+	}
+
+	protected static GameObject Find(string name)
+	{
+		return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+	}
+
+	protected static bool Close(Vector3 a, Vector3 b)
+	{
+		return Mathf.Abs(a.x - b.x) < 0.01f && Mathf.Abs(a.y - b.y) < 0.01f;
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Close(expected, actual), expected + " != " + actual);
 	}
 
 	protected static void ToMenu()

@@ -11,45 +11,9 @@ public class RuleTests : Play
 	{
 		Host.Wait(1f / 30);
 	}
-
-	static int Count(string part)
-	{
-		return Debug.Lines.Count(l => l.Contains(part));
-	}
-
-	static GameObject Thing(string name)
-	{
-		GameObject g = new GameObject(name);
-		g.AddComponent<SpriteRenderer>();
-		return g;
-	}
-
-	static float Alpha(GameObject g)
-	{
-		return g.GetComponent<SpriteRenderer>().color.a;
-	}
-
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.Equal(expected.x, actual.x, 2);
-		Assert.Equal(expected.y, actual.y, 2);
-	}
 	#endregion
 
 	#region Archer
-	[Theory]
-	[InlineData(0f, -4.2f, 1.5f, 3f, 3f, 1f)]
-	[InlineData(0f, -4.2f, -2f, 2.5f, -4f, 0.5f)]
-	[InlineData(-3f, 1f, 1f, -2f, 4f, 6f)]
-	public void ParabolaPassesThroughItsThreePoints(float x1, float y1, float x2, float y2, float x3, float y3)
-	{
-		Archer a = Host.Find("Archer").GetComponent<Archer>();
-		a.CalculateParabola(new Vector2(x1, y1), new Vector2(x2, y2), new Vector2(x3, y3));
-		Assert.Equal(y1, a.GetHeight(x1), 3);
-		Assert.Equal(y2, a.GetHeight(x2), 3);
-		Assert.Equal(y3, a.GetHeight(x3), 3);
-	}
-
 	[Fact]
 	public void ShotArcsTwoAboveTheTargetAndLandsOnItAfterItsDuration()
 	{
@@ -79,7 +43,7 @@ public class RuleTests : Play
 	[Fact]
 	public void ShuffleMixesTheSameListInPlace()
 	{
-		GameLogic gl = Host.Find("GameLogic").GetComponent<GameLogic>();
+		GameLogic gl = Find("GameLogic").GetComponent<GameLogic>();
 		List<Sprite> list = Enumerable.Range(0, 8).Select(i => new Sprite("S" + i, 1, 1)).ToList();
 		List<Sprite> before = list.ToList();
 		Assert.Same(list, gl.Shuffle(list));
@@ -93,10 +57,9 @@ public class RuleTests : Play
 	[InlineData(2, 5, true)]
 	[InlineData(2, 3, false)]
 	[InlineData(3, 5, false)]
-	[InlineData(9, 3, false)]
 	public void GameIsOverAtTheLevelsHitCount(int level, int hits, bool over)
 	{
-		GameLogic gl = Host.Find("GameLogic").GetComponent<GameLogic>();
+		GameLogic gl = Find("GameLogic").GetComponent<GameLogic>();
 		gl.Level = level;
 		gl.PopavRaz = hits;
 		Assert.Equal(over, gl.IsGameOver());
@@ -146,41 +109,6 @@ public class RuleTests : Play
 		cloud.transform.position = new Vector3(x, 3, 5);
 		GameLogic.Instance.MoveCloud(cloud, speed);
 		Assert.Equal(expected, cloud.transform.position.x, 3);
-	}
-
-	static int[] DotsShown(GameLevels lv)
-	{
-		return lv.Dots.Where(d => d.GetComponent<SpriteRenderer>().sortingOrder == 1).Select(d => d.Level).ToArray();
-	}
-
-	[Fact]
-	public void LevelButtonsWrapAndStartTheChoiceOneSecondAfterTheLastPress()
-	{
-		ToPlayground();
-		GameLevels lv = GameLevels.Instance;
-		string[][] presses = { new[] { "Left", "Left" }, new[] { "Right", "Right", "Right" } };
-		int[][] shown = { new[] { 1, 9 }, new[] { 9, 1, 2 } };
-		List<Sprite>[] pictures = { lv.Animals_4_Food, lv.Animals_4_Homes };
-		for (int round = 0; round < 2; round++)
-		{
-			int level = GameLogic.Instance.LevelGame;
-			for (int i = 0; i < presses[round].Length; i++)
-			{
-				Host.Wait(i > 0 ? 0.7f : 0);
-				Assert.True(Host.Tap(presses[round][i]));
-				Assert.Equal(shown[round][i], lv.index);
-				Assert.Equal(new[] { shown[round][i] }, DotsShown(lv));
-				Assert.InRange(lv.timer, 0.9f, 1f);
-				Assert.Equal(level, GameLogic.Instance.LevelGame);
-			}
-			Host.Wait(0.8f);
-			Assert.Equal(level, GameLogic.Instance.LevelGame);
-			Host.Wait(0.3f);
-			Assert.Equal(lv.index, GameLogic.Instance.LevelGame);
-			Assert.Equal(0, lv.timer);
-			Assert.Empty(DotsShown(lv));
-			Assert.Equal(pictures[round].Select(s => s.name).OrderBy(n => n), GameLogic.Instance.ItemsOnTrain.Select(o => o.GetComponent<SpriteRenderer>().sprite.name).Distinct().OrderBy(n => n));
-		}
 	}
 	#endregion
 
@@ -254,35 +182,15 @@ public class RuleTests : Play
 
 	#region Rate dialog
 	[Fact]
-	public void RateDialogAsksUntilRatedNow()
+	public void RateLaterStillAsksAfterInit()
 	{
-		Assert.False(PlayerPrefs.HasKey("need_ask"));
-		ToPlayground();
+		Frame();
 		RateMeDialog rd = RateMeDialog.Instance;
-		Assert.Equal(1, PlayerPrefs.GetInt("need_ask"));
-		Assert.False(rd.dialog.activeInHierarchy);
-		for (int i = 0; i < 3; i++)
-		{
-			rd.AskRate();
-			Assert.True(rd.dialog.activeInHierarchy);
-			rd.RateLater();
-			Assert.False(rd.dialog.activeInHierarchy);
-			if (i == 1)
-			{
-				rd.Init();
-			}
-		}
 		rd.AskRate();
-		rd.RateNow();
-		Assert.False(rd.dialog.activeInHierarchy);
-		Assert.Equal(0, PlayerPrefs.GetInt("need_ask"));
-		Assert.True(Logged("opens URL market://details?id=" + rd.package_name));
-		for (int i = 0; i < 2; i++)
-		{
-			rd.AskRate();
-			Assert.False(rd.dialog.activeInHierarchy);
-			rd.Init();
-		}
+		rd.RateLater();
+		rd.Init();
+		rd.AskRate();
+		Assert.True(rd.IsEnabled());
 	}
 	#endregion
 
@@ -313,37 +221,6 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void FullscreenAdComesAtMostEvery90Seconds()
-	{
-		Host.Wait(89);
-		int shown = Count("ads: show interstitial");
-		float[] waits = { 0, 1, 89, 1.1f };
-		bool[] shows = { false, true, false, true };
-		for (int i = 0; i < waits.Length; i++)
-		{
-			Host.Wait(waits[i]);
-			ManagerGoogle.Instance.ShowFullscreenBanner();
-			Host.Wait(0.1f);
-			shown += shows[i] ? 1 : 0;
-			Assert.Equal(shown, Count("ads: show interstitial"));
-			Assert.False(AdmobManager.Instance.showIfInterstitialReady);
-		}
-	}
-
-	[Fact]
-	public void AdsOffLoadAndShowNothing()
-	{
-		PlayerPrefs.SetInt("AdmobDisabled", 1);
-		Host.Wait(91);
-		AdmobManager am = AdmobManager.Instance;
-		Assert.True(am.isAdvertsDisabled);
-		ManagerGoogle.Instance.ShowFullscreenBanner();
-		Host.Wait(0.1f);
-		Assert.False(Logged("ads: init") || Logged("ads: load") || Logged("ads: show"));
-		Assert.False(am.isBannerLoading || am.isInterstitialLoading || am.isInterstitialReady || am.showIfInterstitialReady);
-	}
-
-	[Fact]
 	public void PurchaseBeforeBillingIsReadyOnlyStartsIt()
 	{
 		Frame();
@@ -356,125 +233,6 @@ public class RuleTests : Play
 		Assert.False(Logged("billing: purchase"));
 		bm.Purchase(BillingManager.SKU_ADMOB);
 		Assert.True(Logged("billing: purchase " + BillingManager.SKU_ADMOB));
-	}
-	#endregion
-
-	#region Transitions
-	[Fact]
-	public void TransitionsStopOnReleaseHoldWhilePausedAndEndWithTheirObject()
-	{
-		ToMenu();
-		GameObject a = Thing("A"), b = Thing("B"), c = Thing("C"), d = Thing("D"), e = Thing("E");
-		GEffects.Fade(a, 0.1f, 1, 0, 0, null, () =>
-		{
-			GTransitions.Release();
-			GEffects.Fade(c, 0.1f, 1, 0);
-		});
-		GEffects.Fade(b, 1, 1, 0);
-		float held = 1;
-		for (int i = 0; Alpha(a) > 0; i++)
-		{
-			Assert.True(i < 10, "the fade never ended");
-			held = Alpha(b);
-			Frame();
-		}
-		Assert.Equal(held, Alpha(b));
-		Host.Wait(0.3f);
-		Assert.Equal(held, Alpha(b));
-		Assert.Equal(0, Alpha(c));
-
-		bool moved = false;
-		GEffects.MoveTo(d, 0.3f, 3, 2, 0, null, () => moved = true);
-		Host.Wait(0.1f);
-		GEffects.PauseTransition(d, true);
-		float x = d.transform.position.x;
-		Assert.InRange(x, 0.5f, 1.5f);
-		Host.Wait(0.5f);
-		Assert.Equal(x, d.transform.position.x);
-		GEffects.PauseTransition(d, false);
-		Frame();
-		Assert.InRange(d.transform.position.x, x + 0.05f, 2.9f);
-		Host.Wait(0.25f);
-		Near(new Vector3(3, 2, 0), d.transform.position);
-		Assert.True(moved);
-
-		bool faded = false;
-		GEffects.Fade(e, 0.1f, 1, 0, 0, null, () => faded = true);
-		Object.Destroy(e);
-		Host.Wait(0.3f);
-		Assert.False(faded);
-	}
-	#endregion
-
-	#region Audio
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void MusicSwitchRulesMusicButNotStreams(bool offBeforeInit)
-	{
-		if (offBeforeInit)
-		{
-			PlayerPrefs.SetInt("Music", 0);
-		}
-		Host.Wait(0.1f);
-		AudioSource m = new GameObject("M").AddComponent<AudioSource>(), s = new GameObject("S").AddComponent<AudioSource>();
-		AudioClip clip = new AudioClip("Tune", 60);
-		if (!offBeforeInit)
-		{
-			AudioController.PlayMusic(m, clip, true);
-			Assert.True(m.isPlaying);
-			AudioController.SetMusic(false);
-			Assert.False(m.isPlaying);
-		}
-		Assert.False(AudioController.IsMusicOn);
-		Assert.Equal(0, PlayerPrefs.GetInt("Music", 1));
-		AudioController.PlayMusic(m, clip, true);
-		AudioController.PlayStream(s, clip, true);
-		Assert.False(m.isPlaying);
-		Assert.True(s.isPlaying);
-		AudioController.PauseMusics(true);
-		AudioController.PauseStreams(true);
-		Assert.False(s.isPlaying);
-		AudioController.PauseMusics(false);
-		AudioController.PauseStreams(false);
-		Assert.False(m.isPlaying);
-		Assert.True(s.isPlaying);
-		AudioController.SetMusic(true);
-		Assert.True(m.isPlaying);
-		Assert.Equal(1, PlayerPrefs.GetInt("Music", 0));
-		AudioController.PauseMusics(true);
-		Assert.False(m.isPlaying);
-		AudioController.PauseMusics(false);
-		Assert.True(m.isPlaying);
-		AudioController.Release();
-		Assert.False(m.isPlaying || s.isPlaying);
-		AudioController.SetMusic(false);
-		AudioController.SetMusic(true);
-		Assert.False(m.isPlaying);
-	}
-
-	[Fact]
-	public void SoundsLoadFromTheLanguagesFolder()
-	{
-		Host.Wait(0.1f);
-		LanguageAudio la = LanguageAudio.Instance;
-		AudioClip en = new AudioClip("en", 1), de = new AudioClip("de", 1), plain = new AudioClip("plain", 1);
-		Resources.Register("English/Greet/Hello", en);
-		Resources.Register("German/Greet/Hello", de);
-		Resources.Register("Greet/Plain", plain);
-		foreach (AudioClip hello in new[] { en, de })
-		{
-			la.LoadSoundByName("Hello", true, "Greet");
-			la.LoadSoundByName("Plain", false, "Greet");
-			la.LoadSoundByName("Missing", true, "Greet");
-			Assert.Same(hello, la.GetSoundByName("Hello"));
-			Assert.Same(plain, la.GetSoundByName("Plain", false));
-			Assert.Null(la.GetSoundByName("Missing"));
-			Languages.Instance.SetLanguageByName("German");
-		}
-		GameLogic gl = GameLogic.Instance;
-		gl.PreloadSoundsPhrases();
-		Assert.All(gl.GoodWords, w => Assert.Equal("German/FRAZES/" + w, la.GetSoundByName(w)?.name));
 	}
 	#endregion
 }

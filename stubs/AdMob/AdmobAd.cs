@@ -8,15 +8,11 @@ public class AdmobAd
 {
 	public enum BannerAdType
 	{
-		Universal_Banner_320x50,
-		Universal_Banner_300x250,
-		Universal_Banner_728x90
+		Universal_Banner_320x50
 	}
 
 	public enum AdLayout
 	{
-		Top_Centered,
-		Middle_Centered,
 		Bottom_Centered
 	}
 

@@ -9,7 +9,7 @@ namespace DG.Tweening
 	public delegate T DOGetter<out T>();
 	public delegate void DOSetter<in T>(T pNewValue);
 
-	public enum Ease { Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutExpo, OutBack, InElastic, OutElastic, InOutBounce }
+	public enum Ease { InSine, InOutSine, InQuad, OutQuad, OutExpo, OutBack, InElastic, OutElastic, InOutBounce }
 	public enum LoopType { Restart, Yoyo }
 	public enum RotateMode { Fast, FastBeyond360 }
 	public enum LogBehaviour { ErrorsOnly }
@@ -151,13 +151,10 @@ namespace DG.Tweening
 			const float c1 = 1.70158f, c4 = 2 * MathF.PI / 3;
 			switch (ease)
 			{
-				case Ease.Linear: return t;
 				case Ease.InSine: return 1 - MathF.Cos(t * MathF.PI / 2);
-				case Ease.OutSine: return MathF.Sin(t * MathF.PI / 2);
 				case Ease.InOutSine: return (1 - MathF.Cos(MathF.PI * t)) / 2;
 				case Ease.InQuad: return t * t;
 				case Ease.OutQuad: return 1 - (1 - t) * (1 - t);
-				case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
 				case Ease.OutExpo: return t >= 1 ? 1 : 1 - MathF.Pow(2, -10 * t);
 				case Ease.OutBack: return 1 + (c1 + 1) * MathF.Pow(t - 1, 3) + c1 * (t - 1) * (t - 1);
 				case Ease.InElastic: return t <= 0 || t >= 1 ? t : -MathF.Pow(2, 10 * t - 10) * MathF.Sin((10 * t - 10.75f) * c4);

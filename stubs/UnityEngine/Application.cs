@@ -27,14 +27,12 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static List<string> Lines = new List<string>();
-		public static bool Echo = true;
 
 		public static void Log(object message)
 		{
 			string line = message == null ? "Null" : message.ToString();
 			Lines.Add(line);
-			if (Echo)
-				Console.WriteLine(line);
+			Console.WriteLine(line);
 		}
 
 		public static void LogWarning(object message) { Log(message); }
@@ -68,7 +66,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return prefs.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value.ToString(); }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return prefs.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }

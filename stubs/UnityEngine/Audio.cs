@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioClip and AudioSource: clips play for their length in game time.
+// Stand-in for Unity's AudioClip and AudioSource: clips play for their length in game time; a muted source plays unheard.
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -16,10 +16,21 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		bool playing, paused;
+		bool playing, paused, muted;
 		float clock;
 
 		public bool isPlaying { get { return playing && !paused; } }
+
+		public bool mute
+		{
+			get { return muted; }
+			set
+			{
+				if (value != muted && playing)
+					Debug.Log((value ? "mutes " : "unmutes ") + clip.name + " on " + name);
+				muted = value;
+			}
+		}
 
 		public void Play()
 		{
@@ -28,7 +39,7 @@ namespace UnityEngine
 			playing = true;
 			paused = false;
 			clock = 0;
-			Debug.Log("plays " + clip.name + " on " + name);
+			Debug.Log("plays " + clip.name + " on " + name + (muted ? " (muted)" : ""));
 		}
 
 		public void Pause() { paused = true; }

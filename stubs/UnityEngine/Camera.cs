@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
+		float orthographicSize = 5f;
 
 		public static Camera main
 		{

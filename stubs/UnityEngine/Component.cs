@@ -18,11 +18,7 @@ namespace UnityEngine
 			set { go.name = value; }
 		}
 
-		public string tag
-		{
-			get { return go.tag; }
-			set { go.tag = value; }
-		}
+		public string tag { get { return go.tag; } }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
@@ -31,7 +27,6 @@ namespace UnityEngine
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 
 		internal virtual void Added() { }
 	}

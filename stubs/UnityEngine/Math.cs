@@ -10,12 +10,8 @@ namespace UnityEngine
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }

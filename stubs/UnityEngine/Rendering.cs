@@ -6,7 +6,6 @@ namespace UnityEngine
 	#region Renderers
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 
@@ -43,10 +42,9 @@ namespace UnityEngine
 	#region Animation and particles
 	public class Animator : Behaviour
 	{
-		public string LastTrigger;
 		List<string> bools = new List<string>();
 
-		public void SetTrigger(string name) { LastTrigger = name; }
+		public void SetTrigger(string name) { }
 		public bool GetBool(string name) { return bools.Contains(name); }
 
 		public void SetBool(string name, bool value)

@@ -13,10 +13,6 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color green { get { return new Color(0, 1, 0, 1); } }
 
-		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator !=(Color x, Color y) { return !(x == y); }
-		public override bool Equals(object o) { return o is Color c && c == this; }
-		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
 	}
 	#endregion
 
@@ -42,7 +38,7 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, WP8Player }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public class WaitForSeconds
 	{
