@@ -81,18 +81,17 @@ public static class AudioController
 	#region Pause
 	public static void PauseMusics(bool pause)
 	{
-		foreach (AudioSource source in musics)
-		{
-			if (pause)
-				source.Pause();
-			else
-				source.UnPause();
-		}
+		Pause(musics, pause);
 	}
 
 	public static void PauseStreams(bool pause)
 	{
-		foreach (AudioSource source in streams)
+		Pause(streams, pause);
+	}
+
+	private static void Pause(List<AudioSource> sources, bool pause)
+	{
+		foreach (AudioSource source in sources)
 		{
 			if (pause)
 				source.Pause();

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public bool mute
 		{
-			get { return muted; }
 			set
 			{
 				if (value != muted && playing)
