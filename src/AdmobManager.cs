@@ -277,8 +277,8 @@ public  class  AdmobManager : MonoBehaviour
                 // 100 px banner, 960 - 50 = 910.
                 AdmobAd.Instance().LoadBannerAd(BannerAdType, (int)((Screen.height * 0.5f) - (dimensions.y * 0.5f)), (int)((Screen.width * 0.25f) - (dimensions.x * 0.25f)), true);
             }
-            // Stays true until a failure callback clears it; on success isBannerReady becomes
-            // true, which also blocks reloading.
+            // Stays true until the banner arrives or fails; on success isBannerReady becomes
+            // true, which blocks reloading until DestroyBanner clears it.
             isBannerLoading = true;
         }
         if (showBanner)
@@ -362,9 +362,8 @@ public  class  AdmobManager : MonoBehaviour
             print(GetType() + " - OnReceiveAd() Fired.");
         }
 
-        // isBannerLoading is left true here, but isBannerReady alone is enough to block further
-        // loads.
         isBannerReady = true;
+        isBannerLoading = false;
         if (showIfBannerReady)
         {
             ShowBanner();
@@ -445,8 +444,11 @@ public  class  AdmobManager : MonoBehaviour
 
         isInterstitialLoading = false;
 
-        // Retried with no delay or retry limit, and without checking the ads-off setting.
-        LoadInterstitial(showIfInterstitialReady);
+        // Retried with no delay or retry limit while ads are on.
+        if (!isAdvertsDisabled)
+        {
+            LoadInterstitial(showIfInterstitialReady);
+        }
     }
 
     private void OnPresentScreenInterstitial()

@@ -107,12 +107,18 @@ public class Archer : MonoBehaviour
         SetArbaletDefaltPos();
 
         Vector3 target = RightObject.transform.position;
+        // A target straight above the launch point is moved a hair aside, since the parabola
+        // needs three different x values.
+        if (target.x == start.x)
+        {
+            target.x += 0.001f;
+        }
        
         float atan = Mathf.Atan2(target.y - start.y, target.x - start.x) / Mathf.PI * 180;
-        // Folds the atan result into the 0..360 range that the 290/70 check below expects for
-        // aiming.
-        atan = target.x < 0 ? 180 - atan : atan;
-        atan = target.x > 0 ? 360 - atan : atan;
+        // Turns the heading into the crossbow's angle from straight up, folded into the 0..360
+        // range that the 290/70 check below expects for aiming.
+        atan = target.x < 0 ? atan - 90 : atan;
+        atan = target.x > 0 ? atan + 270 : atan;
 
         Vector2 p1 = new Vector2(start.x, start.y);
         // The apex is midway along x and 2 units above the target, so the arrow always arcs upward
@@ -120,8 +126,6 @@ public class Archer : MonoBehaviour
         Vector2 p2 = new Vector2((p1.x + target.x) * 0.5f, target.y + 2);
         Vector2 p3 = new Vector2(target.x, target.y);
 
-        // p2.x equals p1.x when target.x is 0, since start.x is 0; the divisions in
-        // CalculateParabola then divide by zero.
         CalculateParabola(p1, p2, p3);
 
         jump_start_x = p1.x;

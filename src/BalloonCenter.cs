@@ -10,9 +10,8 @@ public class BalloonCenter : MonoBehaviour {
 	public Transform Center;
 
 	void Awake () {
-		// centerOfMass is in local space, but this assigns a world position, so it lines up only
-		// when the body sits at the origin.
-		this.rigidbody2D.centerOfMass = Center.position;
+		// centerOfMass is in local space, so it takes Center's place within the balloon.
+		this.rigidbody2D.centerOfMass = Center.localPosition;
 	}
 
     void OnCollisionEnter2D(Collision2D hit)

@@ -534,8 +534,8 @@ public class GameLogic : MonoBehaviour
             print("GameTascksSource========" + Instance.GameTascksSource.isPlaying);
 
             GameSoundsSource.clip = null;
-                // DOTogglePause flips the current state, so it must be called exactly once on
-                // pause and once on resume to stay in step.
+                // Its tweens pause here at once; on resume DOPlay starts them again, since a
+                // second toggle after the global Play would pause them once more.
                 print(Instance.GameTascksSource.DOTogglePause());
                 if (GameLevels.Instance.VoiceSource.clip != null)
                 {
@@ -575,7 +575,7 @@ public class GameLogic : MonoBehaviour
                     PauseAll(false);
                     PausePressed = false;
 
-                    print(Instance.GameTascksSource.DOTogglePause());
+                    print(Instance.GameTascksSource.DOPlay());
 
                     Stars.Play();
 
@@ -1233,13 +1233,14 @@ public class GameLogic : MonoBehaviour
             if (!Archer.Instance.StartParabolic)
             {
                 timer += Time.deltaTime;
-                // PlayRightname sets timer back to 0 when it starts the name clip, so the reminder
-                // comes again about every 13 seconds without a shot. Levels 4 and 5 get no spoken
-                // reminder.
+                // The timer restarts with each reminder, so it comes again about every 13 seconds
+                // without a shot, even while the name waits for the task voice or has no clip.
+                // Levels 4 and 5 get no spoken reminder.
                 if (timer >= 13f && !IsGameOver() && LevelGame != 4 && LevelGame != 5)
                 {
                     PlayRightname();
                     ScoreAnim.SetTrigger("Hint");
+                    timer = 0;
                 }
             }
 

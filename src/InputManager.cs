@@ -215,15 +215,16 @@ public class InputManager : MonoBehaviour
 
         FocusedItems();
 
-        if (Input.GetMouseButtonDown(0))
+        // A touch is also reported as the mouse, so the mouse is read only when no finger is down.
+        if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
         {
             CheckTouch(TouchPhase.Began, Input.mousePosition);
         }
-        else if (Input.GetMouseButtonUp(0))
+        else if (Input.touchCount == 0 && Input.GetMouseButtonUp(0))
         {
             CheckTouch(TouchPhase.Ended, Input.mousePosition);
         }
-        else if (Input.GetMouseButton(0))
+        else if (Input.touchCount == 0 && Input.GetMouseButton(0))
         {
             CheckTouch(TouchPhase.Moved, Input.mousePosition);
         }

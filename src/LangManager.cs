@@ -234,10 +234,12 @@ public class LangManager : MonoBehaviour
 		{
 			Destroy(MovingLang[i]);
 		}
+		MovingLang.Clear();
 		for(int i=0; i<MovingLang1.Count; i++)
 		{
 			Destroy(MovingLang1[i]);
 		}
+		MovingLang1.Clear();
 	}
 
 	public void Release()

@@ -51,9 +51,9 @@ public class Train : MonoBehaviour
 	#region builders
 	public void Init()
 	{
+		RndCab = UnityEngine.Random.Range(0, Cabbins.Count);
 		TrainMass1 = TrainSet(train);
 		TrainMass2 = TrainSet(train1);
-		RndCab = UnityEngine.Random.Range(0, Cabbins.Count);
 	}
 
 	/// <summary>

@@ -150,7 +150,7 @@ public class JobTests : Play
 		Debug.Lines.Clear();
 		string first = GL.RandomName;
 		Assert.Contains(GL.PicturesInLine, s => s.name != first && Host.Tap(s.name));
-		Assert.True(Logged("plays WrongSound"));
+		Assert.Equal(1, Count("plays WrongSound"));
 		Assert.True(Logged("IncorectTryAgain on GameSoundsSource"));
 		Assert.NotNull(Find("Finger(Clone)"));
 		Assert.Equal("0", GL.ScoreText.text);
@@ -192,6 +192,7 @@ public class JobTests : Play
 		Host.Wait(3);
 		List<GameObject> up = All("Balloon(Clone)");
 		Assert.Equal(15, up.Count);
+		Assert.All(up, g => Near(new Vector3(0, -0.3f, 0), g.transform.rigidbody2D.centerOfMass));
 		GameObject b = up.First(g => Mathf.Abs(g.transform.position.y) < 3 && Mathf.Abs(g.transform.position.x) > 3.5f);
 		Host.Tap(b.transform.position.x, b.transform.position.y);
 		Host.Wait(0.3f);

@@ -14,26 +14,34 @@ public class RuleTests : Play
 	#endregion
 
 	#region Archer
-	[Fact]
-	public void ShotArcsTwoAboveTheTargetAndLandsOnItAfterItsDuration()
+	[Theory]
+	[InlineData(3f)]
+	[InlineData(-3f)]
+	[InlineData(0f)]
+	public void ShotAimsArcsTwoAboveTheTargetAndLandsOnItAfterItsDuration(float x)
 	{
 		Host.Wait(0.1f);
 		Archer a = Archer.Instance;
 		a.Init();
 		GameObject target = new GameObject("Target");
-		target.transform.position = new Vector3(3, 1, 0);
+		target.transform.position = new Vector3(x, 1, 0);
 		a.SetupShoot(target);
 		Assert.Equal(-4.2f, a.GetHeight(0), 3);
-		Assert.Equal(3f, a.GetHeight(1.5f), 3);
-		Assert.Equal(1f, a.GetHeight(3), 3);
+		Assert.Equal(3f, a.GetHeight(a.jump_target_x / 2), 3);
+		Assert.Equal(1f, a.GetHeight(a.jump_target_x), 3);
 		int flying = 0;
+		float aim = 0;
 		for (int i = 0; a.jumping; i++)
 		{
 			Assert.True(i < 60, "the arrow never landed");
 			Frame();
 			flying += a.StartParabolic ? 1 : 0;
+			float z = a.Arbalet.transform.eulerAngles.z;
+			z = z > 180 ? z - 360 : z;
+			aim = Mathf.Abs(z) > Mathf.Abs(aim) ? z : aim;
 			a.Process();
 		}
+		Assert.Equal(Mathf.Atan2(5.2f, x) * 180 / Mathf.PI - 90, aim, 0);
 		Near(target.transform.position, a.ArrowBuffer.transform.position);
 		Assert.InRange(flying / 30f, a.jump_duration, a.jump_duration + 0.05f);
 	}
@@ -218,6 +226,11 @@ public class RuleTests : Play
 		Frame();
 		Assert.True(am.isInterstitialReady);
 		Assert.Equal(1, Count("ads: show interstitial"));
+		am.DestroyBanner();
+		am.LoadBanner();
+		Frame();
+		Assert.True(am.isBannerReady);
+		Assert.Equal(2, Count("ads: load banner"));
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input, fed by the host, with Touch, TouchPhase and KeyCode.
+// Stand-in for Unity's Input, fed by the host, with Touch, TouchPhase and KeyCode; a press is one finger, also reported as the mouse, as on Android.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,9 +19,15 @@ namespace UnityEngine
 		static bool held, was, next;
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
 
-		public static int touchCount { get { return 0; } }
+		public static int touchCount { get { return held || was ? 1 : 0; } }
 
-		public static Touch GetTouch(int index) { return default(Touch); }
+		public static Touch GetTouch(int index)
+		{
+			Touch finger = new Touch();
+			finger.phase = !held ? TouchPhase.Ended : was ? TouchPhase.Stationary : TouchPhase.Began;
+			finger.position = mousePosition;
+			return finger;
+		}
 
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && held && !was; }
