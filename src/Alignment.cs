@@ -21,12 +21,8 @@ public class Alignment : MonoBehaviour
 		float x = (GetScreen.left + GetScreen.right) / 2;
 		float y = (GetScreen.top + GetScreen.bottom) / 2;
 
-		switch (anchor)
-		{
-			case Anchor.Left:
-				x = GetScreen.left;
-				break;
-		}
+		if (anchor == Anchor.Left)
+			x = GetScreen.left;
 
 		pos.x = x + xOffset;
 		pos.y = y + yOffset;
