@@ -42,7 +42,6 @@ public class Archer : MonoBehaviour
 
     public Vector2 Pop = Vector2.zero;
     public Vector2 Pop1 = Vector2.zero;
-    private float tempScl;
 
     #region Awake
     private void Awake()
@@ -66,12 +65,12 @@ public class Archer : MonoBehaviour
     public void SetArbaletDefaltPos()
     {
         Arrow.transform.localPosition = new Vector3(0f, 1.3f, 0f);
-        Arrow.transform.rotation = Quaternion.Euler(Vector3.zero);
+        Arrow.transform.rotation = Quaternion.identity;
 
-        ArrowBuffer.transform.localPosition = new Vector3(0, 0, 0);
+        ArrowBuffer.transform.localPosition = Vector3.zero;
         Arbalet.transform.localPosition = new Vector3(0f, 0f, -0.079f);
         ArbaletAll.transform.position = new Vector3(0, -4.2f, 0);
-        ArbaletAll.transform.rotation = Quaternion.Euler(Vector3.zero);
+        ArbaletAll.transform.rotation = Quaternion.identity;
     }
     #endregion
 
@@ -114,11 +113,11 @@ public class Archer : MonoBehaviour
             target.x += 0.001f;
         }
        
-        float atan = Mathf.Atan2(target.y - start.y, target.x - start.x) / Mathf.PI * 180;
+        float angle = Mathf.Atan2(target.y - start.y, target.x - start.x) * Mathf.Rad2Deg;
         // Turns the heading into the crossbow's angle from straight up, folded into the 0..360
         // range that the 290/70 check below expects for aiming.
-        atan = target.x < 0 ? atan - 90 : atan;
-        atan = target.x > 0 ? atan + 270 : atan;
+        angle = target.x < 0 ? angle - 90 : angle;
+        angle = target.x > 0 ? angle + 270 : angle;
 
         Vector2 p1 = new Vector2(start.x, start.y);
         // The apex is midway along x and 2 units above the target, so the arrow always arcs upward
@@ -135,22 +134,20 @@ public class Archer : MonoBehaviour
         jump_time = 0f;
         jump_duration = 0.5f;
 
-        tempScl = arrowMaxScale;
-
         // The crossbow turns toward the target only when the angle is within about 70 degrees of
         // straight up; otherwise the arrow flies with no aiming turn.
-        if (atan > 290 || atan < 70)
+        if (angle > 290 || angle < 70)
         {
-            Arbalet.transform.DORotate(new Vector3(0, 0, atan), 0.4f, RotateMode.Fast).OnStart(() =>
+            Arbalet.transform.DORotate(new Vector3(0, 0, angle), 0.4f, RotateMode.Fast).OnStart(() =>
             {
                 StartParabolic = true;
             }).OnComplete(() =>
             {
-                Arbalet.transform.DORotate(new Vector3(0, 0, 0), 0.3f, RotateMode.Fast).OnComplete(() =>
+                Arbalet.transform.DORotate(Vector3.zero, 0.3f, RotateMode.Fast).OnComplete(() =>
                 {
                     Arbalet.transform.localPosition = new Vector3(0f, 0f, -0.079f);
                     ArbaletAll.transform.position = new Vector3(0, -4.2f, 0);
-                    ArbaletAll.transform.rotation = Quaternion.Euler(Vector3.zero);
+                    ArbaletAll.transform.rotation = Quaternion.identity;
                 });
             });
         }
@@ -158,7 +155,7 @@ public class Archer : MonoBehaviour
         {
             Arbalet.transform.localPosition = new Vector3(0f, 0f, -0.079f);
             ArbaletAll.transform.position = new Vector3(0, -4.2f, 0);
-            ArbaletAll.transform.rotation = Quaternion.Euler(Vector3.zero);
+            ArbaletAll.transform.rotation = Quaternion.identity;
 
             StartParabolic = true;
         }
@@ -175,9 +172,9 @@ public class Archer : MonoBehaviour
         float a = p3.y - (p3.x * (p2.y - p1.y) + p2.x * p1.y - p1.x * p2.y) / (p2.x - p1.x);
         // This factor is (p3.x - p1.x)(p3.x - p2.x), which is zero when the target x equals either
         // of the other x values.
-        float c = (p3.x * (p3.x - p1.x - p2.x) + p1.x * p2.x);
+        float divisor = (p3.x * (p3.x - p1.x - p2.x) + p1.x * p2.x);
 
-        a /= c;
+        a /= divisor;
 
         Vector3 newparabola = new Vector3();
         newparabola.x = a;
@@ -201,7 +198,7 @@ public class Archer : MonoBehaviour
         jump_time = 0;
         AudioController.PlaySound(GameLogic.Instance.Popav);
 
-        ArrowBuffer.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        ArrowBuffer.transform.localRotation = Quaternion.identity;
 
         RightShootAnim.enabled = true;
         Callback fadeDone = delegate ()
@@ -214,9 +211,6 @@ public class Archer : MonoBehaviour
             ArrowBuffer.SetActive(false);
             SetArbaletDefaltPos();
 
-            Vector3 LeftPos = new Vector3();
-            LeftPos.y = LeftPos.y + 0.5f;
-
             ArrowBuffer.SetActive(true);
             Arrow.SetActive(true);
             Archerer.enabled = true;
@@ -226,15 +220,15 @@ public class Archer : MonoBehaviour
                 GameLogic.Instance.parm = true;
             }
 
-            Arbalet.transform.localRotation = Quaternion.Euler(Vector3.zero);
-            Arrow.transform.localRotation = Quaternion.Euler(Vector3.zero);
-            ArrowBuffer.transform.localScale = new Vector3(1, 1, 1);
+            Arbalet.transform.localRotation = Quaternion.identity;
+            Arrow.transform.localRotation = Quaternion.identity;
+            ArrowBuffer.transform.localScale = Vector3.one;
             // Рендерим стрелу заново.
-            Callback fadeDone1 = delegate ()
+            Callback fadeInDone = delegate ()
             {
-                Arrow.transform.localScale = new Vector3(1, 1, 1);
+                Arrow.transform.localScale = Vector3.one;
             };
-            GEffects.Fade(Arrow, 0.5f, 0.0f, 1.0f, 1f, null, fadeDone1);
+            GEffects.Fade(Arrow, 0.5f, 0.0f, 1.0f, 1f, null, fadeInDone);
         };
 
         GEffects.Fade(Arrow, 0.5f, 1.0f, 0.0f, 0.4f, null, fadeDone);
@@ -280,15 +274,15 @@ public class Archer : MonoBehaviour
 
                 // Heading comes from the change since the last frame; minus 90 turns it because
                 // the arrow sprite points along +y.
-                float AngleRad1 = Mathf.Atan2(Pop1.y - Pop.y, Pop1.x - Pop.x);
+                float angleRad = Mathf.Atan2(Pop1.y - Pop.y, Pop1.x - Pop.x);
 
                 // Угол в градусах
-                float AngleDeg1 = (180 / Mathf.PI) * AngleRad1 - 90;
+                float angleDeg = Mathf.Rad2Deg * angleRad - 90;
 
                 Pop = Pop1;
 
                 // Сразу же поворачиваем стрелу.
-                ArrowBuffer.transform.rotation = Quaternion.Euler(new Vector3(0, 0, AngleDeg1));
+                ArrowBuffer.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angleDeg));
 
                 // The arrow shrinks from scale 1 to 0.5 over the flight to suggest distance; at
                 // jump_time 0.25 of 0.5 the scale is 0.75.
@@ -316,11 +310,11 @@ public class Archer : MonoBehaviour
     #region Miss
     private void Miss()
     {
-        Arbalet.transform.DORotate(new Vector3(0, 0, 0), 0.3f, RotateMode.Fast).OnComplete(() =>
+        Arbalet.transform.DORotate(Vector3.zero, 0.3f, RotateMode.Fast).OnComplete(() =>
         {
             Arbalet.transform.localPosition = new Vector3(0f, 0f, -0.079f);
             ArbaletAll.transform.position = new Vector3(0, -4.2f, 0);
-            ArbaletAll.transform.rotation = Quaternion.Euler(Vector3.zero);
+            ArbaletAll.transform.rotation = Quaternion.identity;
         });
     }
     #endregion
@@ -330,7 +324,7 @@ public class Archer : MonoBehaviour
     {
         Arbalet.transform.localPosition = new Vector3(0f, 0f, -0.079f);
         ArbaletAll.transform.position = new Vector3(0, -4.2f, 0);
-        ArbaletAll.transform.rotation = Quaternion.Euler(Vector3.zero);
+        ArbaletAll.transform.rotation = Quaternion.identity;
     }
     #endregion
 }
