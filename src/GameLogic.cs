@@ -489,14 +489,14 @@ public class GameLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// A false param pauses and a true param resumes. While the 0.5 second slide is running,
-    /// AnimatingPause makes further presses do nothing.
+    /// With resume false this pauses, with resume true it resumes. While the 0.5 second slide is
+    /// running, AnimatingPause makes further presses do nothing.
     /// </summary>
-    public void Pause(bool param)
+    public void Pause(bool resume)
     {
         print("PARAMETER ARCHER =" +parm);
 
-        if (param == false)
+        if (resume == false)
         {
             if (!AnimatingPause)
             {
@@ -743,20 +743,20 @@ public class GameLogic : MonoBehaviour
         }
     }
 
-    public void PauseAll(bool param)
+    public void PauseAll(bool pause)
     {
         if (RightObject != null)
         {
-            GEffects.PauseTransition(RightObject, param);
+            GEffects.PauseTransition(RightObject, pause);
         }
 
-        ShowAnimation(!param);
+        ShowAnimation(!pause);
     }
 
-    public void PauseMusic(bool param)
+    public void PauseMusic(bool pause)
     {
-        AudioController.PauseMusics(param);
-        AudioController.PauseStreams(param);
+        AudioController.PauseMusics(pause);
+        AudioController.PauseStreams(pause);
     }
 
     public void ShowWinScreen()
@@ -854,14 +854,12 @@ public class GameLogic : MonoBehaviour
             ItemsOnTrain.Add(ItemCloneOnTrain);
             ItemsOnTrain.Add(ItemCloneOnTrain1);
 
-            ItemRef ItemC = ItemCloneOnTrain.GetComponent<ItemRef>();
-            ItemC.SetSprite(ItemName[i]);
+            ItemCloneOnTrain.GetComponent<ItemRef>().SetSprite(ItemName[i]);
             PicturesInLine.Add(ItemCloneOnTrain.GetComponent<SpriteRenderer>().sprite);
 
 
 
-            ItemRef ItemC1 = ItemCloneOnTrain1.GetComponent<ItemRef>();
-            ItemC1.SetSprite(ItemName[i]);
+            ItemCloneOnTrain1.GetComponent<ItemRef>().SetSprite(ItemName[i]);
           
         }
 
@@ -875,8 +873,7 @@ public class GameLogic : MonoBehaviour
         
 
 		for (int i = 0; i < ItemsOnTrain.Count; i++) {
-		   int index=i;
-			ItemsOnTrain [index].GetComponent<SpriteRenderer> ().DOFade (1f, 1.5f).OnComplete (() => {
+			ItemsOnTrain [i].GetComponent<SpriteRenderer> ().DOFade (1f, 1.5f).OnComplete (() => {
 
              // Shooting is re-enabled once an item has faded fully in.
              ShootingEnable = true;
@@ -1035,9 +1032,9 @@ public class GameLogic : MonoBehaviour
         GEffects.FadeOut(Finger, 0.2f, 1f, null, hidepointer);
     }
 
-    public void ShowExtraButtons(bool param)
+    public void ShowExtraButtons(bool show)
     {
-        ButtonSpeak.SetActive(param);
+        ButtonSpeak.SetActive(show);
     }
 
     #endregion
@@ -1080,7 +1077,7 @@ public class GameLogic : MonoBehaviour
     /// Animators tagged "Players" change only while PausePressed is set. Other callers, such as the
     /// win screen, leave them running.
     /// </summary>
-    public void ShowAnimation(bool param)
+    public void ShowAnimation(bool enable)
     {
         Animator[] anims = Train.Instance.train.GetComponentsInChildren<Animator>();
 
@@ -1088,13 +1085,13 @@ public class GameLogic : MonoBehaviour
         {
             if (anim.tag != "Players")
             {
-                anim.enabled = param;
+                anim.enabled = enable;
             }
             else
             {
                 if (Instance.PausePressed)
                 {
-                    anim.enabled = param;
+                    anim.enabled = enable;
                 }
             }
         }
@@ -1105,13 +1102,13 @@ public class GameLogic : MonoBehaviour
         {
             if (anim.tag != "Players")
             {
-                anim.enabled = param;
+                anim.enabled = enable;
             }
                 else
                 {
                     if (Instance.PausePressed)
                     {
-                        anim.enabled = param;
+                        anim.enabled = enable;
                     }
                 }
         }
