@@ -65,16 +65,14 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Picks any declared value with equal odds. The int overload of Random.Range excludes its
-    /// upper bound, so the index stays below A.Length.
+    /// upper bound, so the index stays below values.Length.
     /// </summary>
     public static T GetRandomEnum<T>()
     {
 
-        System.Array A = System.Enum.GetValues(typeof(T));
+        System.Array values = System.Enum.GetValues(typeof(T));
 
-        T V = (T)A.GetValue(UnityEngine.Random.Range(0, A.Length));
-
-        return V;
+        return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
     }
 
     private void Init()
@@ -106,12 +104,11 @@ public class GameManager : MonoBehaviour
 
 	private void PrepareLayouts()
     {
-        foreach(KeyValuePair<Scenes, SceneReference> _layout in tLayouts)
+        foreach(KeyValuePair<Scenes, SceneReference> layout in tLayouts)
         {
-            SceneReference sf = _layout.Value;
             // Every registered layout starts hidden, and the fade screen stays visible, so the
             // first fade-in reveals the splash.
-            sf.reference.SetActive(false);
+            layout.Value.reference.SetActive(false);
         }
         fadeScreen.SetActive(true);
     }
@@ -150,7 +147,7 @@ public class GameManager : MonoBehaviour
 
 		if (gSceneName == Scenes.Playground)
 		{
-			LayoutTransition(GameManager.Scenes.Menu);
+			LayoutTransition(Scenes.Menu);
 		}
         else if (gSceneName == Scenes.Menu)
         {
@@ -183,9 +180,7 @@ public class GameManager : MonoBehaviour
             {
                 fadeScreen.SetActive(true);
 
-                Callback newcallback = callback;
-
-                GEffects.Fade(fadeScreen, fadeTime, 0.0f, 1.0f, 0f, null, newcallback);
+                GEffects.Fade(fadeScreen, fadeTime, 0.0f, 1.0f, 0f, null, callback);
             }
         }
         else
