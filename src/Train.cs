@@ -63,30 +63,30 @@ public class Train : MonoBehaviour
 	public List<GameObject> TrainSet(GameObject _train)
 	{
 		Vector3 StPos = new Vector3(-14, -2, -0.13f);
-		List<GameObject> Train = new List<GameObject>();
+		List<GameObject> TrainParts = new List<GameObject>();
 		Vector3 VagonPos = StPos;
-		int Num = RndCab;
+		int CabbinIndex = RndCab;
 
 		_train.transform.position = StPos;
-		float Sart = 1.25f;
-		GameObject TrainHeader = (GameObject)GameObject.Instantiate(TrainHead);
-		TrainHeader.transform.parent = _train.transform;
-		Train.Add(TrainHeader);
-		Renderer r = TrainHeader.transform.FindChild("Smoke").gameObject.GetComponent<ParticleSystem>().renderer;
+		float Overlap = 1.25f;
+		GameObject Head = (GameObject)GameObject.Instantiate(TrainHead);
+		Head.transform.parent = _train.transform;
+		TrainParts.Add(Head);
+		Renderer r = Head.transform.FindChild("Smoke").gameObject.GetComponent<ParticleSystem>().renderer;
 		r.sortingLayerName ="Train";
 		r.sortingOrder = 0;
-		TrainHeader.transform.localPosition = Vector3.zero;
-		TrainHeader.transform.position = VagonPos;
+		Head.transform.localPosition = Vector3.zero;
+		Head.transform.position = VagonPos;
 		// Gap from locomotive centre to first carriage centre: half locomotive width times its
 		// scale, plus half cabbin width, minus 0.5.
-		float O = (trainhedder.bounds.size.x * 0.5f) * TrainHead.transform.localScale.x + Cabbin.bounds.size.x * 0.5f - 0.5f;	
-		VagonPos.x -= O;
+		float HeadGap = (trainhedder.bounds.size.x * 0.5f) * TrainHead.transform.localScale.x + Cabbin.bounds.size.x * 0.5f - 0.5f;	
+		VagonPos.x -= HeadGap;
 
 		for (int i = 0; i < GameLogic.Instance.ImageLineSize; i++)
 		{
 			VagonSize = Cabbin.bounds.size.x * 0.5f;
 			GameObject vagon = (GameObject)GameObject.Instantiate(VagonPref);
-			Train.Add(vagon);
+			TrainParts.Add(vagon);
 			// Even carriages start their animation 0.09 s later, so neighbours are out of step.
 			if(i%2 == 0)
 			{
@@ -98,20 +98,20 @@ public class Train : MonoBehaviour
 			}
 			GameObject CabbinSlot =  vagon.transform.FindChild("Cabbin").gameObject;
 			GameObject VagonFrontSide = CabbinSlot.transform.FindChild("front").gameObject;
-			VagonFrontSide.GetComponent<SpriteRenderer>().sprite = Cabbins[Num];
-			Num++;
+			VagonFrontSide.GetComponent<SpriteRenderer>().sprite = Cabbins[CabbinIndex];
+			CabbinIndex++;
 			// Sprites cycle from RndCab, wrapping to 0 at the end of Cabbins.
-			if (Num == Cabbins.Count)
-				Num = 0;
+			if (CabbinIndex == Cabbins.Count)
+				CabbinIndex = 0;
 			
 			vagon.transform.parent = _train.transform;
 			vagon.transform.position = VagonPos;
 
 			VagonPos.x -= Cabbin.bounds.size.x;
-			VagonPos.x += Sart;
+			VagonPos.x += Overlap;
 			print("Start2 Pos.x = "+VagonPos.x+" Iterator:" + i);
 		}
-		return Train;
+		return TrainParts;
 	}
 	public void VagonHolderVoid(GameObject obj)
 	{
