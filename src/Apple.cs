@@ -17,7 +17,7 @@ public class Apple : InputBase {
 		collider2D.isTrigger = true;
 
 		transform.localPosition =init_pos;
-		transform.rotation = Quaternion.Euler(Vector3.zero);
+		transform.rotation = Quaternion.identity;
 	}
 	
 	/// <summary>

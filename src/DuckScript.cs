@@ -12,7 +12,7 @@ public class DuckScript : InputBase {
 	public override bool OnTouchDown (Vector2 point)
 	{
 		Feather.Play();
-		AudioController.PlaySound (duck,new Vector3());
+		AudioController.PlaySound (duck,Vector3.zero);
 		return true;
 	}
 
@@ -26,15 +26,15 @@ public class DuckScript : InputBase {
 	/// true turns the duck left (StepScale -1). The x scale gets the opposite sign of the travel
 	/// direction, so moving right gives a negative x scale.
 	/// </summary>
-	private void ChangeDir (bool param)
-	{	if (param == true)
+	private void ChangeDir (bool left)
+	{	if (left == true)
 		StepScale = -1;
 		else
 		StepScale = 1;
 		
-		Vector3 av = transform.localScale;
-		av.x = Mathf.Abs (av.x) * -StepScale;
-		transform.localScale = av;
+		Vector3 scale = transform.localScale;
+		scale.x = Mathf.Abs (scale.x) * -StepScale;
+		transform.localScale = scale;
 	}
 	/// <summary>
 	/// Direction flips only at the screen edges, so the duck walks back and forth between them. It

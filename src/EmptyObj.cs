@@ -10,10 +10,10 @@ public class EmptyObj : MonoBehaviour {
 	/// Hides this object on the first particle hit. The log line needs the colliding object to have
 	/// a parent.
 	/// </summary>
-	void OnParticleCollision(GameObject oBj) {
+	void OnParticleCollision(GameObject other) {
 		gameObject.SetActive(false);
 		FindNearestParticle ();
-			print("Partcl "+oBj.transform.parent.gameObject.name);
+			print("Partcl "+other.transform.parent.gameObject.name);
 			print ("--------------------------------------------Colided-------------");
 	}
 	void FindNearestParticle () {

@@ -10,7 +10,7 @@ public static class GetScreen
     {
         get
         {
-            return Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
+            return Camera.main.ScreenToWorldPoint(Vector3.zero).x;
         }
     }
 
@@ -26,7 +26,7 @@ public static class GetScreen
     {
         get
         {
-            return Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
+            return Camera.main.ScreenToWorldPoint(Vector3.zero).y;
         }
     }
 

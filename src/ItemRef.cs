@@ -69,7 +69,7 @@ public class ItemRef : InputBase
                 print("Checking == false");
                 // Then wrong
 
-                AudioController.PlaySound(GameLogic.Instance.WrongSound, new Vector3());
+                AudioController.PlaySound(GameLogic.Instance.WrongSound, Vector3.zero);
 
                 GameLogic.Instance.wrong++;
                 GameLogic.Instance.right = 0;

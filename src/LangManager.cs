@@ -122,11 +122,11 @@ public class LangManager : MonoBehaviour
 		for(int i=0; i<MovingLang.Count; i++)
 		{
 			int pos = MovingLang[i].GetComponent<LangPlatform>().CurrentPos;
-			int g = i;
+			int index = i;
 			Callback action = () =>{
 				// Count is read when the callback fires, so this tests the last icon at that
 				// moment.
-				if(g == MovingLang.Count-1) // if is last platform
+				if(index == MovingLang.Count-1) // if is last platform
 				{
 					// All icons are out: one more pass settles them, then the row stops.
 					if(!back && MovingLang.Count == LangIcon.Count)
@@ -184,9 +184,9 @@ public class LangManager : MonoBehaviour
 		for(int i=0; i<MovingLang1.Count; i++)
 		{
 			int pos = MovingLang1[i].GetComponent<LangPlatform>().CurrentPos;
-			int g = i;
+			int index = i;
 			Callback action = () =>{
-				if(g == MovingLang1.Count-1) // if is last platform
+				if(index == MovingLang1.Count-1) // if is last platform
 				{
 					if(!back && MovingLang1.Count == LangIcon1.Count)
 					{

@@ -85,7 +85,7 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void ButtonsAppear()
 	{
-		PlayBnt.transform.DOScale(new Vector3(1,1,1),0.5f).SetEase( Ease.InOutBounce ).OnStart(() =>
+		PlayBnt.transform.DOScale(Vector3.one,0.5f).SetEase( Ease.InOutBounce ).OnStart(() =>
 		{
 			AudioController.PlaySound(Click2);
 		}).OnComplete( () => 

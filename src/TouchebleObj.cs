@@ -13,9 +13,9 @@ public class TouchebleObj : InputBase
 	/// </summary>
 	public override bool OnTouchDown (Vector2 point)
 	{
-		Vector3 MoveTo = transform.position;
+		Vector3 pos = transform.position;
 		dx = UnityEngine.Random.Range(0, 5);
-		transform.DOMove(new Vector3(MoveTo.x-dx, MoveTo.y, MoveTo.z), 0.5f);
+		transform.DOMove(new Vector3(pos.x-dx, pos.y, pos.z), 0.5f);
 		return true;
 	}
 }

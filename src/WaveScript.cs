@@ -14,10 +14,10 @@ public class WaveScript : MonoBehaviour {
 
 	private void MoveWave()
 	{
-		Vector3 v3 = transform.position;
+		Vector3 pos = transform.position;
 		// Playground scene triples the drift speed.
-		v3.x += Time.deltaTime * MenuController.Instance.WaveSpeed * (GameManager.Instance.gSceneName == GameManager.Scenes.Playground ? 3 : 1);
-		transform.position = v3;
+		pos.x += Time.deltaTime * MenuController.Instance.WaveSpeed * (GameManager.Instance.gSceneName == GameManager.Scenes.Playground ? 3 : 1);
+		transform.position = pos;
 	}
 
 	// Update is called once per frame
