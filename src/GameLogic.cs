@@ -1061,14 +1061,14 @@ public class GameLogic : MonoBehaviour
             GEffects.ShowItem(_Finger, 0.5f, () =>
             {
                 print("point2");
-                var showfinger = new Callback(() =>
+                var hidefinger = new Callback(() =>
                 {
                     print("point3");
                     _Finger.GetComponent<Animator>().enabled = false;
                     _Finger.SetActive(false);
                     FingerEnabled = true;
                 });
-                GEffects.FadeOut(_Finger, 0.2f, 1f, null, showfinger);
+                GEffects.FadeOut(_Finger, 0.2f, 1f, null, hidefinger);
             });
         }
     }
@@ -1119,11 +1119,11 @@ public class GameLogic : MonoBehaviour
     {
         // The mask fades between alpha 0 and 0.5 over 0.1. On hide it is deactivated only after
         // the fade completes, so it stays visible while fading.
-        float speed = 0.1f;
+        float duration = 0.1f;
         if (enable)
         {
             FadeMask.SetActive(true);
-            GEffects.Fade(FadeMask, speed, 0f, 0.5f);
+            GEffects.Fade(FadeMask, duration, 0f, 0.5f);
             return;
         }
 
@@ -1133,18 +1133,18 @@ public class GameLogic : MonoBehaviour
             {
                 FadeMask.SetActive(false);
             });
-            GEffects.Fade(FadeMask, speed, 0.5f, 0f, 0f, null, onFadeComplete);
+            GEffects.Fade(FadeMask, duration, 0.5f, 0f, 0f, null, onFadeComplete);
             return;
         }
     }
 
     public void EnableFadePause(bool enable)
     {
-        float speed = 0.1f;
+        float duration = 0.1f;
         if (enable)
         {
             FadeMaskPause.SetActive(true);
-            GEffects.Fade(FadeMaskPause, speed, 0f, 0.5f);
+            GEffects.Fade(FadeMaskPause, duration, 0f, 0.5f);
             return;
         }
 
@@ -1154,7 +1154,7 @@ public class GameLogic : MonoBehaviour
             {
                 FadeMaskPause.SetActive(false);
             });
-            GEffects.Fade(FadeMaskPause, speed, 0.5f, 0f, 0f, null, onFadeComplete);
+            GEffects.Fade(FadeMaskPause, duration, 0.5f, 0f, 0f, null, onFadeComplete);
             return;
         }
     }
